@@ -76,7 +76,7 @@ namespace UnityEngine
         {
             List<BoxCollider2D> All = Boxes();
             HashSet<(BoxCollider2D, BoxCollider2D)> Now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-            foreach (GameObject Go in Engine.Objects.ToArray())
+            foreach (GameObject Go in Engine.Objects)
             {
                 Rigidbody2D Body = Go.GetComponent<Rigidbody2D>();
                 if (Body == null)
