@@ -95,7 +95,7 @@ namespace UnityEngine
             }
             try
             {
-                Method.Invoke(Part, Method.GetParameters().Length == 0 ? null : Args);
+                Method.Invoke(Part, Args);
             }
             catch (TargetInvocationException Error)
             {
