@@ -12,6 +12,11 @@ using Xunit;
 public static class Play
 {
     /// <summary>
+    /// Inventory's private pick axe wear.
+    /// </summary>
+    public static readonly FieldInfo Wear = typeof(Inventory).GetField("PickAxeDamage", BindingFlags.NonPublic | BindingFlags.Static);
+
+    /// <summary>
     /// Loads a scene with every key up and the mouse on the character, and runs its first frame.
     /// </summary>
     public static string Scene(string Name)
@@ -28,7 +33,7 @@ public static class Play
     public static void World(int Width = 12, int Height = 12)
     {
         // Pick axe wear is static and outlives a game, so each test starts with none.
-        typeof(Inventory).GetField("PickAxeDamage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+        Wear.SetValue(null, 0f);
         Scene("GameStartScene");
         Do("slide 1 " + Width, "slide 2 " + Height, "click Start Game", "wait 0.5");
     }

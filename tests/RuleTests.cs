@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -24,7 +23,6 @@ public class RuleTests
     {
         World();
         Inventory.PickAxe = 0;
-        FieldInfo Wear = typeof(Inventory).GetField("PickAxeDamage", BindingFlags.NonPublic | BindingFlags.Static);
         Do("mouse 400 268", "hold Mouse0", "wait 4.9");
         Assert.True(At("Grass Tile(Clone)", 1, 0));
         Assert.False(Animator("Character").GetBool("PickAxe"));
