@@ -7,9 +7,10 @@ public class Discover : MonoBehaviour {
         if (other.name == "Unknown Tile(Clone)")
         {
             // Inverts Game's placement. There are 100 pixels per unit and 32-pixel tiles, so one
-            // tile is 0.32 units. For example, x = 0.64 gives column 2.
-            int TileX = (int)(other.transform.position.x * 100 / 32);
-            int TileY = (int)(-other.transform.position.y * 100 / 32 + 1);
+            // tile is 0.32 units. For example, x = 0.64 gives column 2. Rounded, since in floats
+            // the product can fall just short, as at column 53.
+            int TileX = Mathf.RoundToInt(other.transform.position.x * 100 / 32);
+            int TileY = Mathf.RoundToInt(-other.transform.position.y * 100 / 32);
 
             // Triggers outside the grid, such as borders or the surface, are ignored so World is
             // never indexed out of range.

@@ -31,6 +31,7 @@ public class Inventory : MonoBehaviour {
         Coal = 0;
         Iron = 0;
         PickAxe = 1;
+        PickAxeDamage = 0;
         Treasury = 0;
 	}
 

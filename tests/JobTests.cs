@@ -74,13 +74,25 @@ public class JobTests
     public void DiscoverRevealsTheTilesItTouches()
     {
         World();
-        Game.World[0, 2] = 1;
-        Game.World[1, 2] = 4;
-        Game.World[2, 2] = 7;
+        // Row 2 differs from row 1, so a tile that shows the row below it is caught.
+        for (int x = 0; x < 3; x++)
+        {
+            Game.World[x, 2] = 2;
+        }
+        Game.World[0, 1] = 1;
+        Game.World[1, 1] = 4;
+        Game.World[2, 1] = 7;
         Do("mouse 400 268", "hold Mouse0", "wait 3.4", "release Mouse0", "wait 0.1");
         Assert.False(At("Unknown Tile(Clone)", 0, 1) || At("Earth Tile(Clone)", 0, 1));
         Assert.True(At("Coal Tile(Clone)", 1, 1));
         Assert.True(At("TreasureChest(Clone)", 2, 1));
+        // At column and row 53 a truncated position gives 52.
+        World(64, 64);
+        Game.World[52, 52] = 2;
+        Game.World[53, 53] = 4;
+        GameObject.Find("Character").transform.position = new Vector3(53 * 0.32f, -53 * 0.32f, 0);
+        Do("wait 0.02");
+        Assert.True(At("Coal Tile(Clone)", 53, 53));
     }
 
     [Fact]
@@ -126,9 +138,15 @@ public class JobTests
     [Fact]
     public void DiggingWearsOutThePickAxe()
     {
+        // Half worn in one game; the next game's pick axe starts unworn.
         World();
         Place("Stone Tile", 2, -1).GetComponent<Tile>().Health = 10000;
-        string[] Log = Events(() => Do("mouse 432 300", "hold Mouse0", "wait 22", "release Mouse0"));
+        Do("mouse 432 300", "hold Mouse0", "wait 11");
+        World();
+        Place("Stone Tile", 2, -1).GetComponent<Tile>().Health = 10000;
+        Do("mouse 432 300", "hold Mouse0", "wait 11");
+        Assert.Equal(1, Inventory.PickAxe);
+        string[] Log = Events(() => Do("wait 11", "release Mouse0"));
         Assert.Equal(0, Inventory.PickAxe);
         Assert.Equal(new[] { "sound 0" }, Log);
     }

@@ -32,8 +32,6 @@ public static class Play
     /// </summary>
     public static void World(int Width = 12, int Height = 12)
     {
-        // Pick axe wear is static and outlives a game, so each test starts with none.
-        Wear.SetValue(null, 0f);
         Scene("GameStartScene");
         Do("slide 1 " + Width, "slide 2 " + Height, "click Start Game", "wait 0.5");
     }

@@ -88,6 +88,11 @@ namespace UnityEngine
         {
             return System.Math.Abs(f);
         }
+
+        public static int RoundToInt(float f)
+        {
+            return (int)System.Math.Round(f);
+        }
     }
 
     public static class Random
