@@ -138,13 +138,13 @@ public class JobTests
     [Fact]
     public void DiggingWearsOutThePickAxe()
     {
-        // Half worn in one game; the next game's pick axe starts unworn.
-        World();
-        Place("Stone Tile", 2, -1).GetComponent<Tile>().Health = 10000;
-        Do("mouse 432 300", "hold Mouse0", "wait 11");
-        World();
-        Place("Stone Tile", 2, -1).GetComponent<Tile>().Health = 10000;
-        Do("mouse 432 300", "hold Mouse0", "wait 11");
+        // Half worn in each of two games: the second game's pick axe starts unworn, so it lasts.
+        for (int Games = 0; Games < 2; Games++)
+        {
+            World();
+            Place("Stone Tile", 2, -1).GetComponent<Tile>().Health = 10000;
+            Do("mouse 432 300", "hold Mouse0", "wait 11");
+        }
         Assert.Equal(1, Inventory.PickAxe);
         string[] Log = Events(() => Do("wait 11", "release Mouse0"));
         Assert.Equal(0, Inventory.PickAxe);
