@@ -34,9 +34,9 @@ public class GameStartGUI : MonoBehaviour
 		GUILayout.Label("Width: " + StartData.WorldWidth);
 		// Casting to int truncates the float, so each value stays in 12 to 64 and steps by whole
 		// tiles.
-		StartData.WorldWidth = (int) GUILayout.HorizontalSlider ((float)StartData.WorldWidth, 12, 64);
+		StartData.WorldWidth = (int) GUILayout.HorizontalSlider (StartData.WorldWidth, 12, 64);
 		GUILayout.Label ("Height: " + StartData.WorldHeight);
-		StartData.WorldHeight = (int) GUILayout.HorizontalSlider ((float)StartData.WorldHeight, 12, 64);	
+		StartData.WorldHeight = (int) GUILayout.HorizontalSlider (StartData.WorldHeight, 12, 64);	
 		
 		
 		if (GUILayout.Button ("Start Game", GUILayout.Height(ButtonHeight)))

@@ -109,7 +109,7 @@ public class Hud : MonoBehaviour {
             GUILayout.Label("How much money do you want to secure in the treasury boxes?");
             // The slider ranges from 1 to current Money. The int cast truncates, so 7.9 counts as
             // 7. The value resets to 1 after each deposit.
-            MoneyForTreasury = (int)GUILayout.HorizontalSlider((float)MoneyForTreasury, 1f, (float)Inventory.Money);
+            MoneyForTreasury = (int)GUILayout.HorizontalSlider(MoneyForTreasury, 1f, Inventory.Money);
 
             if (GUILayout.Button(MoneyForTreasury.ToString(), GUILayout.Height(100)))
             {
