@@ -34,17 +34,16 @@ public class Game : MonoBehaviour {
         }
         else
         {
-            GameStartData GSD = null;
-            GSD = GameData.GetComponent<GameStartData>();
+            GameStartData StartData = GameData.GetComponent<GameStartData>();
 
-            if (GSD == null)
+            if (StartData == null)
             {
                 Application.LoadLevel("MainMenuScene");
                 return;
             }
 
-            WorldWidth = GSD.WorldWidth;
-            WorldHeight = GSD.WorldHeight;
+            WorldWidth = StartData.WorldWidth;
+            WorldHeight = StartData.WorldHeight;
         }
 
         // The sky spans 20 rows above ground, matching the side borders and the ceiling at row 20.
