@@ -17,7 +17,7 @@ public class Tile : MonoBehaviour//This describes tiles that have different prop
 	/// Called once per frame while the tile is dug, so damage scales with frame time: 20 per second
 	/// bare-handed takes a 100-health tile 5 seconds, 30 with a pickaxe about 3.3 seconds.
 	/// </summary>
-	public void DeceaseHealth(bool PickAxe)
+	public void DecreaseHealth(bool PickAxe)
 	{
 		if( PickAxe == false )
 		{

@@ -66,7 +66,7 @@ public class Work : MonoBehaviour
 				}
 			}
 				// Runs every frame the button is held, matching the per-frame damage in
-				// Tile.DeceaseHealth.
+				// Tile.DecreaseHealth.
 				if(Input.GetMouseButton(0))  //Checks if the player has clicked and changes position of character while he digs
 				{
 					Tile TileGO = Hit.collider.gameObject.GetComponent<Tile>();//Find collider of type Tile
@@ -78,12 +78,12 @@ public class Work : MonoBehaviour
 						// through Inventory.ApplyPickAxeDamage.
 						if(Inventory.PickAxe>0)
 						{
-							TileGO.DeceaseHealth(true);//Checks the property of the resource before it can dig in it
+							TileGO.DecreaseHealth(true);//Checks the property of the resource before it can dig in it
 							CharacterAnimator.SetBool("PickAxe",true);
 						}
 						else
 						{
-							TileGO.DeceaseHealth(false);
+							TileGO.DecreaseHealth(false);
 							CharacterAnimator.SetBool("PickAxe",false);
 						}
 					CharacterAnimator.SetBool("Digging",true);
