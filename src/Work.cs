@@ -8,7 +8,7 @@ using UnityEngine;
 public class Work : MonoBehaviour 
 {
 	private GameObject SelectionGO;
-	private bool BuildingGO;
+	private bool SelectionWorking;
 	public LayerMask RaycastMask = new LayerMask();
 	private Animator CharacterAnimator;
 	
@@ -36,16 +36,16 @@ public class Work : MonoBehaviour
 				if(!Input.GetMouseButton(0)) 
 				{
 					SelectionGO = Instantiate(Resources.Load<GameObject>("Tiles/Selection"),Hit.collider.gameObject.transform.position,Hit.collider.gameObject.transform.rotation) as GameObject;
-					BuildingGO = false;//Will prevent the character to start using his pickax automatically
+					SelectionWorking = false;//Will prevent the character to start using his pickax automatically
 					CharacterAnimator.SetBool("Digging",false);
 				}
 				else 
 				{
 					SelectionGO = Instantiate(Resources.Load<GameObject>("Tiles/SelectionWorking"),Hit.collider.gameObject.transform.position,Hit.collider.gameObject.transform.rotation) as GameObject;
-					BuildingGO = true;//Will allow the character to start working at a resource without having to click again
+					SelectionWorking = true;//Will allow the character to start working at a resource without having to click again
 				}
 			}
-			else if(BuildingGO==Input.GetMouseButton(0)) 
+			else if(SelectionWorking==Input.GetMouseButton(0)) 
 			{
 				SelectionGO.transform.position = Hit.collider.gameObject.transform.position;
 			}
@@ -56,34 +56,34 @@ public class Work : MonoBehaviour
 				if(!Input.GetMouseButton(0)) 
 				{
 					SelectionGO = Instantiate(Resources.Load<GameObject>("Tiles/Selection"),Hit.collider.gameObject.transform.position,Hit.collider.gameObject.transform.rotation) as GameObject;
-					BuildingGO = false;//Will prevent the character to start using his pickax automatically
+					SelectionWorking = false;//Will prevent the character to start using his pickax automatically
 					CharacterAnimator.SetBool("Digging",false);
 				}
 				else 
 				{
 					SelectionGO = Instantiate(Resources.Load<GameObject>("Tiles/SelectionWorking"),Hit.collider.gameObject.transform.position,Hit.collider.gameObject.transform.rotation) as GameObject;
-					BuildingGO = true;//Will allow the character to start working at a resource without having to click again
+					SelectionWorking = true;//Will allow the character to start working at a resource without having to click again
 				}
 			}
 				// Runs every frame the button is held, matching the per-frame damage in
 				// Tile.DecreaseHealth.
 				if(Input.GetMouseButton(0))  //Checks if the player has clicked and changes position of character while he digs
 				{
-					Tile TileGO = Hit.collider.gameObject.GetComponent<Tile>();//Find collider of type Tile
+					Tile TileScript = Hit.collider.gameObject.GetComponent<Tile>();//Find collider of type Tile
 					// Targets without a Tile component, such as chests without one, get a marker
 					// but take no damage.
-					if( TileGO != null )
+					if( TileScript != null )
 					{	
 						// Any pickaxe value above zero gives the faster damage and wears it down
 						// through Inventory.ApplyPickAxeDamage.
 						if(Inventory.PickAxe>0)
 						{
-							TileGO.DecreaseHealth(true);//Checks the property of the resource before it can dig in it
+							TileScript.DecreaseHealth(true);//Checks the property of the resource before it can dig in it
 							CharacterAnimator.SetBool("PickAxe",true);
 						}
 						else
 						{
-							TileGO.DecreaseHealth(false);
+							TileScript.DecreaseHealth(false);
 							CharacterAnimator.SetBool("PickAxe",false);
 						}
 					CharacterAnimator.SetBool("Digging",true);
